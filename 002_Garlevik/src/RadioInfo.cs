@@ -461,6 +461,13 @@ namespace Garlevik
         MOBILE = 1,
         REPEATER = 2,
         MNIS = 3,
+        BridgeSIU = 4,
+        PortableCIB = 5,
+        Pager = 6,
+        Unknown = UNKNOWN,
+        Portable = PORTABLE,
+        Mobile = MOBILE,
+        Repeater = REPEATER,
     }
 
     /// <summary>

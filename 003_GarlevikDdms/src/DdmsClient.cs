@@ -2,7 +2,6 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using Garlevik.Ddms.Messages;
-using Garlevik.Util;
 using TimerCallback = System.Threading.TimerCallback;
 
 namespace Garlevik.Ddms

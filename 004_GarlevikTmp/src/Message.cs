@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Text;
+using Garlevik.Xnl.Constants;
 
 namespace Garlevik.Tmp
 {
@@ -252,7 +253,7 @@ namespace Garlevik.Tmp
         {
             // 2 = length in bytes. length is just the payload in bytes, 2 header size. Buffer's length doenst include headers;
             byte[] buffer = new byte[2 + this.Length];
-            int length = Util.Write(this, buffer, 0, ByteOrder.LittleEndian, false);
+            int length = Util.Write(this, buffer, 0, ByteOrder.LITTLE_ENDIAN, false);
 
             if (this.SecondHeader != 0)
             {
@@ -278,7 +279,7 @@ namespace Garlevik.Tmp
         static public Message ReadFromByteArray(byte[] data)
         {
             Message message = new Message();
-            int begin = Util.Read(message, data, 0, ByteOrder.LittleEndian, false);
+            int begin = Util.Read(message, data, 0, ByteOrder.LITTLE_ENDIAN, false);
 
             // The bounds checks let truncated frames parse without an exception; the missing
             // headers stay 0.

@@ -1,5 +1,5 @@
 using System;
-using Garlevik.Util;
+using Garlevik.Xnl.Constants;
 
 namespace Garlevik.Ddms.Messages
 {
@@ -89,7 +89,7 @@ namespace Garlevik.Ddms.Messages
 
             message = new byte[msgLength + 2];
             byte[] lengthBytes = BitConverter.GetBytes(msgLength);
-            Util.Util.ReverseBytes(lengthBytes, 0, lengthBytes.Length);
+            Util.ReverseBytes(lengthBytes, 0, lengthBytes.Length);
             Array.Reverse(lengthBytes);
 
             Array.Copy(lengthBytes, 0, message, 0, lengthBytes.Length);
@@ -123,7 +123,7 @@ namespace Garlevik.Ddms.Messages
         {
             DdmsMessage msg = new DdmsMessage();
             // MessageLength, MessageType and DialogID have the same datatypes and positions in every message
-            int index = Util.Util.Read(msg, data, 0, ByteOrder.BigEndian, false);
+            int index = Util.Read(msg, data, 0, ByteOrder.BIG_ENDIAN, false);
             while (index < data.Length)
             {
 

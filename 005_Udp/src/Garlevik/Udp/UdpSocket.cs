@@ -3,7 +3,7 @@ namespace Garlevik.Udp
     using System;
     using System.Net;
     using System.Net.Sockets;
-    using Udp.Exceptions;
+    using global::Udp.Exceptions;
 
     public class UdpSocket
     {
