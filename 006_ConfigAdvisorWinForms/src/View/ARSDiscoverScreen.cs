@@ -11,7 +11,6 @@ using Garlevik.Ars;
 using Garlevik.Ars.Controller;
 using Garlevik.Ddms;
 using Garlevik.Ddms.Messages;
-using Garlevik.Lrrp;
 
 namespace ConfigAdvisorWinForms.View
 {
