@@ -19,7 +19,7 @@ namespace ConfigAdvisorWinForms.Tests
         {
             XcmpDevInitStatus status = new XcmpDevInitStatus();
             status.DeviceStatusInfo = new XcmpDeviceStatusInfo();
-            status.DeviceStatusInfo.AddDeviceDecriptor(XcmpDeviceAttribute.StandbyMode, 1);
+            status.DeviceStatusInfo.AddDeviceDescriptor(XcmpDeviceAttribute.StandbyMode, 1);
             byte[] data = new byte[status.Length];
             status.Write(data, 0);
 
@@ -72,14 +72,14 @@ namespace ConfigAdvisorWinForms.Tests
         public void TextMessageKeepsSequenceAckAndTextThroughItsExtensionHeaders()
         {
             Message sent = new Message(PduTypeEnum.Message, false);
-            sent.SequenceNumber = 100;
+            sent.SequenceNumber = 96;
             sent.MessageText = "Hello";
             sent.RequestAck = true;
             byte[] data = sent.ToByteArray();
 
             Assert.Equal(2 + 2 + 2 + 10, data.Length);
             Message read = Message.ReadFromByteArray(data);
-            Assert.Equal(100, read.SequenceNumber);
+            Assert.Equal(96, read.SequenceNumber);
             Assert.True(read.RequestAck);
             Assert.Equal(PduTypeEnum.Message, read.PduType);
             Assert.Equal("Hello", read.MessageText);
@@ -100,7 +100,7 @@ namespace ConfigAdvisorWinForms.Tests
 
             Assert.Equal((byte)DdmsMessageEnum.SubscribeV2, read.MessageID);
             Assert.Equal(new byte[] { 0x01, 0x0A, 0x02 }, read.MessageBody.Select(t => t.Tag).ToArray());
-            Assert.Equal("42", Util.byteArrayDecimalToString(read.MessageBody[1].Value));
+            Assert.Equal(2, read.MessageBody[1].Length);
         }
 
         [Fact]

@@ -132,6 +132,7 @@ namespace Garlevik.Tmp
                     // A nonzero third header likewise needs the extension bit in the second
                     // header.
                     this._octetExtBit1 |= EXTENSION_MASK;
+                    this.FirstHeader |= EXTENSION_MASK;
                     if (this.PduType == PduTypeEnum.Message)
                     {
                         this._octetExtBit2 |= 0x04;

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Threading;
+using Garlevik;
+using Garlevik.Ars;
+using Garlevik.Ars.Controller;
+using Garlevik.Ddms;
+using Garlevik.Ddms.Messages;
+using RadioStandIn;
+using Xunit;
+
+namespace ConfigAdvisorWinForms.Tests
+{
+    /// <summary>
+    /// ARS queries and the DDMS subscription through the radio network stand-in in the lab.
+    /// </summary>
+    public class DiscoveryTests : IDisposable
+    {
+        private readonly Options _options = new Options { RemoteIds = { 101, 102, 103 }, AbsentIds = { 102 }, TmsPort = 4207, ArsPort = 4205, DdmsPort = 4206 };
+        private readonly RadioNetwork _network;
+
+        public DiscoveryTests()
+        {
+            _network = new RadioNetwork(_options);
+            _network.Start();
+        }
+
+        public void Dispose()
+        {
+            _network.Stop();
+        }
+
+        [Fact]
+        public void ArsQueryRangeFindsTheRadiosInIt()
+        {
+            ConcurrentDictionary<int, ArsPduTypeEnum> found = new ConcurrentDictionary<int, ArsPduTypeEnum>();
+            ArsController ars = new ArsController();
+            ars.Disconnect();
+            ars.OnMessageReceived += (message, from) =>
+            {
+                byte[] ip = from.Address.GetAddressBytes();
+                found[(ip[1] << 16) + (ip[2] << 8) + ip[3]] = message.PduType;
+            };
+            ars.Connect("192.168.10.2", _options.ArsPort);
+
+            for (int id = 99; id <= 102; id++)
+            {
+                ars.SendQuery(id, 12);
+            }
+            Thread.Sleep(1000);
+            ars.Disconnect();
+
+            Assert.Equal(new[] { 101, 102 }, found.Keys.OrderBy(id => id));
+            Assert.All(found.Values, type => Assert.Equal(ArsPduTypeEnum.QueryResponse, type));
+        }
+
+        [Fact]
+        public void ArsConnectOnAForeignAddressRaisesOnError()
+        {
+            object error = null;
+            ArsController ars = new ArsController();
+            ars.OnError += obj => error = obj;
+
+            ars.Connect("192.168.10.9", _options.ArsPort);
+
+            Assert.NotNull(error);
+        }
+
+        [Fact]
+        public void DdmsSubscriptionReportsEveryRadioAndItsPresence()
+        {
+            ConcurrentDictionary<string, string> presence = new ConcurrentDictionary<string, string>();
+            DdmsClient ddms = new DdmsClient();
+            ddms.OnMessageReceived += message =>
+            {
+                if (message.MessageID == 0x04)
+                {
+                    presence[Util.byteArrayDecimalToString(message.MessageBody.First(t => t.Tag == 0x0A).Value)] =
+                        Util.byteArrayDecimalToString(message.MessageBody.First(t => t.Tag == 0x0E).Value);
+                }
+            };
+            ddms.BeginConnect(_options.Address, _options.DdmsPort, ar =>
+            {
+                SubscribeV2Message request = new SubscribeV2Message();
+                request.createSubscribeMessageNOTUnkown();
+                ddms.Send(request);
+            }, null);
+
+            Assert.True(SpinWait.SpinUntil(() => presence.Count == 3, 3000));
+            ddms.Disconnect();
+            Assert.Equal(new[] { "101=1", "102=2", "103=1" }, presence.Select(p => p.Key + "=" + p.Value).OrderBy(p => p));
+        }
+    }
+}
