@@ -55,5 +55,35 @@ namespace ConfigAdvisorWinForms.Tests
                 RadioController.Instance.StoreLocal.Clear();
             }
         }
+        [Fact]
+        public void WithNoRadiosTheListSaysNoneWereDetected()
+        {
+            string saved = Environment.GetEnvironmentVariable("PNP_DEVICES");
+            Environment.SetEnvironmentVariable("PNP_DEVICES", "/nonexistent");
+            try
+            {
+                using (Form form = new Form())
+                {
+                    RadioSelectionControl control = new RadioSelectionControl();
+                    form.Controls.Add(control);
+                    form.Show();
+                    control.RefreshRadios();
+                    Label none = Field<Label>(control, "lblNoRadiosDetected");
+                    Stopwatch wait = Stopwatch.StartNew();
+                    while (!none.Visible && wait.ElapsedMilliseconds < 10000)
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.True(none.Visible);
+                    Assert.False(Field<Panel>(control, "pnlDetectingRadios").Visible);
+                    // Shown from the window's own thread, or the label is never painted.
+                    Assert.False(none.InvokeRequired);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PNP_DEVICES", saved);
+            }
+        }
     }
 }

@@ -261,9 +261,9 @@ namespace ConfigAdvisorWinForms.View.Controls
 
         private void SetNoRadiosDetectedVisible(bool detected)
         {
-            if(lblNoRadiosDetected.InvokeRequired)
+            if(InvokeRequired)
             {
-                lblNoRadiosDetected.Invoke(new Action(() => SetNoRadiosDetectedVisible(detected)));
+                Invoke(new Action(() => SetNoRadiosDetectedVisible(detected)));
             }
             else
             {
