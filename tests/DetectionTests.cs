@@ -8,7 +8,8 @@ namespace ConfigAdvisorWinForms.Tests
 {
     /// <summary>
     /// Finding the radios plugged into this PC, in the lab: the device file (PNP_DEVICES) names the
-    /// USB radio radio0, whose stand-in answers XNL/XCMP on 192.168.10.1.
+    /// USB radios radio0, whose stand-in answers XNL/XCMP on 192.168.10.1, and radio1, whose radio
+    /// does not answer.
     /// </summary>
     [Collection("lab")]
     public class DetectionTests
@@ -46,7 +47,9 @@ namespace ConfigAdvisorWinForms.Tests
             radio.Start();
             try
             {
-                RadioInfo ri = Assert.Single(RadioController.Instance.ListAllRadios());
+                ICollection<RadioInfo> radios = RadioController.Instance.ListAllRadios();
+                Assert.Equal("Unknown", Assert.Single(radios, r => r.ID == 0).DeviceName);
+                RadioInfo ri = Assert.Single(radios, r => r.ID != 0);
                 Assert.Equal("192.168.10.2", ri.PeripheralIPAddress.ToString());
                 Assert.Equal("192.168.10.1", ri.LocalIPAddress.ToString());
                 Assert.Equal(7, ri.ID);
