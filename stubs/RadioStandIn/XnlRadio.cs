@@ -1,7 +1,8 @@
 // Stand-in for a radio's XNL/XCMP control link and the option board behind it (devices, not
-// rebuilt here), written from DESIGN.md "XNL/XCMP" and the client's callers: it authenticates
-// the client with TEA, announces its devices, answers radio status, version info and the data
-// session, with every value from Options. It serves one connection after another.
+// rebuilt here), written from the team's design notes on that link (kept outside the project) and
+// the client's callers: it authenticates the client with TEA, announces its devices, answers radio
+// status, version info and the data session, with every value from Options. It serves one
+// connection after another.
 using System;
 using System.Linq;
 using System.Net;

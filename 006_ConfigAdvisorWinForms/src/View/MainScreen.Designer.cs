@@ -50,6 +50,8 @@ namespace ConfigAdvisorWinForms.View
             this.lblRadioType = new System.Windows.Forms.Label();
             this.tbRemoteRadio = new System.Windows.Forms.TextBox();
             this.btnAddRemote = new System.Windows.Forms.Button();
+            this.btnEdit = new System.Windows.Forms.Button();
+            this.btnRemove = new System.Windows.Forms.Button();
             this.btnSettings = new System.Windows.Forms.Button();
             this.btnMessage = new System.Windows.Forms.Button();
             this.btnGroupMessage = new System.Windows.Forms.Button();
@@ -256,6 +258,33 @@ namespace ConfigAdvisorWinForms.View
             this.btnAddRemote.UseVisualStyleBackColor = true;
             this.btnAddRemote.Click += new System.EventHandler(this.btnAddRemote_Click);
             // 
+            // btnEdit
+            // 
+            this.btnEdit.Enabled = false;
+            this.btnEdit.Image = global::ConfigAdvisorWinForms.Properties.Resources.edit;
+            this.btnEdit.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnEdit.Location = new System.Drawing.Point(500, 321);
+            this.btnEdit.Name = "btnEdit";
+            this.btnEdit.Size = new System.Drawing.Size(120, 30);
+            this.btnEdit.TabIndex = 16;
+            this.btnEdit.Text = "Edit";
+            this.btnEdit.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.btnEdit.UseVisualStyleBackColor = true;
+            this.btnEdit.Click += new System.EventHandler(this.btnEdit_Click);
+            // 
+            // btnRemove
+            // 
+            this.btnRemove.Image = global::ConfigAdvisorWinForms.Properties.Resources.delete;
+            this.btnRemove.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnRemove.Location = new System.Drawing.Point(626, 321);
+            this.btnRemove.Name = "btnRemove";
+            this.btnRemove.Size = new System.Drawing.Size(124, 30);
+            this.btnRemove.TabIndex = 17;
+            this.btnRemove.Text = "Remove";
+            this.btnRemove.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.btnRemove.UseVisualStyleBackColor = true;
+            this.btnRemove.Click += new System.EventHandler(this.btnRemove_Click);
+            // 
             // btnSettings
             // 
             this.btnSettings.Image = global::ConfigAdvisorWinForms.Properties.Resources.btSettings;
@@ -419,6 +448,8 @@ namespace ConfigAdvisorWinForms.View
             this.Controls.Add(this.btnGroupMessage);
             this.Controls.Add(this.btnMessage);
             this.Controls.Add(this.btnSettings);
+            this.Controls.Add(this.btnRemove);
+            this.Controls.Add(this.btnEdit);
             this.Controls.Add(this.btnAddRemote);
             this.Controls.Add(this.tbRemoteRadio);
             this.Controls.Add(this.gbDetails);
@@ -465,6 +496,8 @@ namespace ConfigAdvisorWinForms.View
         private System.Windows.Forms.Label lblRadioType;
         private System.Windows.Forms.TextBox tbRemoteRadio;
         private System.Windows.Forms.Button btnAddRemote;
+        private System.Windows.Forms.Button btnEdit;
+        private System.Windows.Forms.Button btnRemove;
         private System.Windows.Forms.Button btnSettings;
         private System.Windows.Forms.Button btnMessage;
         private System.Windows.Forms.Button btnGroupMessage;
