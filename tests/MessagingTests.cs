@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
+using Garlevik.Tmp;
 using Garlevik.Tmp.Controller;
 using RadioStandIn;
 using Xunit;
@@ -34,11 +36,57 @@ namespace ConfigAdvisorWinForms.Tests
             ManualResetEvent acked = new ManualResetEvent(false);
             object tag = null;
             _tmp.Connect("192.168.10.2", _options.TmsPort, 12, 225);
+            // A datagram that is no text message does not stop the listening.
+            using (UdpClient stray = new UdpClient())
+            {
+                stray.Send(new byte[] { 1 }, 1, "192.168.10.2", _options.TmsPort);
+            }
+            Thread.Sleep(200);
 
             Assert.True(_tmp.SendIndividualMessage(101, 12, "Hello 101", t => { tag = t; acked.Set(); }, "radio 101"));
 
             Assert.True(acked.WaitOne(2000));
             Assert.Equal("radio 101", tag);
+        }
+
+        [Fact]
+        public void ASequenceNumberStillWaitingIsTakenOverOnceTheNumbersWrap()
+        {
+            ManualResetEvent acked = new ManualResetEvent(false);
+            object tag = null;
+            _tmp.Connect("192.168.10.2", _options.TmsPort, 12, 225);
+            for (int i = 0; i < 128; i++)
+            {
+                Assert.True(_tmp.SendIndividualMessage(104, 12, "Hello 104", t => { tag = t; acked.Set(); }, "radio 104"));
+            }
+
+            Assert.True(_tmp.SendIndividualMessage(101, 12, "Hello 101", t => { tag = t; acked.Set(); }, "radio 101"));
+
+            Assert.True(acked.WaitOne(2000));
+            Assert.Equal("radio 101", tag);
+        }
+
+        [Fact]
+        public void TmpHearsOnItsAddressAndOnAPortAlone()
+        {
+            ManualResetEvent heard = new ManualResetEvent(false);
+            Tmp tmp = new Tmp(12, 225);
+            tmp.OnMessageReceived += m => heard.Set();
+            tmp.Connect("192.168.10.2", _options.TmsPort, true);
+            tmp.Send(101, "Hello 101", true);
+            Assert.True(heard.WaitOne(2000));
+            tmp.Disconnect();
+
+            heard.Reset();
+            tmp.Connect(_options.TmsPort + 1);
+            Message message = new Message(PduTypeEnum.Message, false);
+            message.MessageText = "Hello PC";
+            using (UdpClient radio = new UdpClient())
+            {
+                radio.Send(message.ToByteArray(), message.ToByteArray().Length, "127.0.0.1", _options.TmsPort + 1);
+            }
+            Assert.True(heard.WaitOne(2000));
+            tmp.Disconnect();
         }
 
         [Fact]

@@ -17,8 +17,8 @@ namespace Garlevik.Tmp.Controller
         #region Fields
         private Tmp _tmp = null;
         /// <summary>
-        /// Values are object[] { callback, tag }; because sequence numbers wrap at 127, a key still
-        /// waiting would make Add throw.
+        /// Values are object[] { callback, tag }; because sequence numbers wrap at 127, a newer
+        /// message replaces a key still waiting.
         /// </summary>
         Dictionary<byte, object> waitingAck = new Dictionary<byte, object>();
         private bool _connected = false;
@@ -70,9 +70,9 @@ namespace Garlevik.Tmp.Controller
 
                     if (bAck)
                     {
-                        // Add throws when the sequence number is still waiting; that is caught
-                        // below and returns false even though the message was already sent.
-                        waitingAck.Add(seq, new object[] { callback, tag });
+                        // A sequence number still waiting from an earlier, unacknowledged message
+                        // is taken over by this one.
+                        waitingAck[seq] = new object[] { callback, tag };
                     }
 
                     result = true;

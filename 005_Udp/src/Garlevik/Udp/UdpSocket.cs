@@ -30,12 +30,11 @@ namespace Garlevik.Udp
         }
 
         /// <summary>
-        /// Passing a null address creates an unbound client and returns before any receive starts,
-        /// so the callback is stored but never invoked until something else starts receiving.
+        /// Binds the port on every local address and starts receiving.
         /// </summary>
         public void Connect(int port, ReceiveDataDelegate callback)
         {
-            Connect(null, port, false, callback);
+            Connect(IPAddress.Any.ToString(), port, false, callback);
         }
 
         public void Connect(string ip, int port, ReceiveDataDelegate callback)
@@ -62,14 +61,9 @@ namespace Garlevik.Udp
                 // IPAddress.Parse throws FormatException on a malformed address; the catch
                 // rethrows it to the caller.
                 _ipEndPoint = new IPEndPoint(IPAddress.Parse(ip), port);
-                // The same endpoint is both the local bind address and, when connecting, the
-                // remote peer.
+                // The endpoint is the local bind address; the socket is not connected to it, so
+                // it can send to any peer and receive from all of them.
                 _udpSocket = new UdpClient(_ipEndPoint);
-
-                if (establishConn)
-                {
-                    _udpSocket.Connect(_ipEndPoint);
-                }
 
                 if (_asyncCallBack == null)
                 {
@@ -78,7 +72,7 @@ namespace Garlevik.Udp
 
                 if (establishConn)
                 {
-                    if (_udpSocket.Client.Connected)
+                    if (_udpSocket.Client.IsBound)
                     {
                         // Only one receive is outstanding at a time; each completion in
                         // ReceiveDataCallback starts the next.
@@ -102,8 +96,8 @@ namespace Garlevik.Udp
         }
 
         /// <summary>
-        /// Without an endpoint the datagram goes to the connected peer, so this overload needs a
-        /// prior connecting Connect.
+        /// Without an endpoint the datagram goes to the connected peer; Connect binds without
+        /// connecting, so callers of this overload must connect the Client themselves.
         /// </summary>
         public bool SendData(byte[] data)
         {
@@ -166,8 +160,8 @@ namespace Garlevik.Udp
         }
 
         /// <summary>
-        /// Any failure, including EndReceive after Close, nulls the socket, which ends the receive
-        /// loop and makes IsConnected false.
+        /// A socket failure, including EndReceive after Close, closes and nulls the socket, which
+        /// ends the receive loop and makes IsConnected false.
         /// </summary>
         private void ReceiveDataCallback(IAsyncResult ar)
         {
@@ -181,7 +175,14 @@ namespace Garlevik.Udp
                     byte[] data = _udpSocket.EndReceive(ar, ref _ipEndPoint);
                     if (OnResponseReceived != null)
                     {
-                        OnResponseReceived(data, _ipEndPoint);
+                        // A datagram the handler cannot take must not end the receive loop.
+                        try
+                        {
+                            OnResponseReceived(data, _ipEndPoint);
+                        }
+                        catch (Exception)
+                        {
+                        }
                     }
 
                     // The chained receive is not stored in _asyncResult, which keeps only the
@@ -191,6 +192,10 @@ namespace Garlevik.Udp
             }
             catch (Exception)
             {
+                if (_udpSocket != null)
+                {
+                    _udpSocket.Close();
+                }
                 _udpSocket = null;
             }
         }
