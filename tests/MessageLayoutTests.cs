@@ -43,6 +43,7 @@ namespace ConfigAdvisorWinForms.Tests
             reply.Read(new byte[] { 0x0E, 0x80, 0, (byte)StatusCondition.SerialNumber, (byte)'8', (byte)'7', (byte)'1' });
             Assert.Equal("871", reply.SerialNumber);
             Assert.Equal(7, reply.Length);
+            Assert.Contains("Radio ID=3684145,", reply.ToString());
 
             reply.Read(new byte[] { 0x0E, 0x80, 0, (byte)StatusCondition.ReadRssi, 80, 128 });
             Assert.Equal(-80.5, reply.Rssi);

@@ -46,12 +46,14 @@ namespace Garlevik.Xcmp.Messages {
 		}
 
 		/// <summary>
-		/// Value is reversed before conversion so the big-endian bytes read as an int; it needs at
-		/// least 4 bytes.
+		/// Value is reversed before conversion so the big-endian bytes read as an int; a shorter
+		/// value is padded with leading zeros to 4 bytes.
 		/// </summary>
 		public int RadioID {
 			get {
-				return BitConverter.ToInt32(Util.ReverseBytes(Value), 0);
+				byte[] value = new byte[Math.Max(4, Value.Length)];
+				Value.CopyTo(value, value.Length - Value.Length);
+				return BitConverter.ToInt32(Util.ReverseBytes(value), 0);
 			}	
 		    
 		}
@@ -85,7 +87,7 @@ namespace Garlevik.Xcmp.Messages {
 		}
 
 		public override String ToString() {
-        // Non-RSSI conditions are shown as a radio ID, so Value must have at least 4 bytes there.
+        // Non-RSSI conditions are shown as a radio ID.
         if(Condition == StatusCondition.ReadRssi) {
           return String.Format("[XcmpRadioStatusReply: Opcode = {0}, Result={1}, Condition={2}, RSSI={3}, Length={4}]", XcmpOpcode, Result, Condition, Rssi, Length);
         }
