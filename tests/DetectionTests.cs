@@ -79,6 +79,16 @@ namespace ConfigAdvisorWinForms.Tests
         }
 
         [Fact]
+        public void TwoDevicesOfOneNameDoNotStopTheDetection()
+        {
+            ICollection<RadioInfo> radios = ListAllRadiosWith(
+                "USB\\VID_0CAD&PID_1022\\1\tradio0\tUSB\n" +
+                "USB\\VID_0CAD&PID_1022\\3\tradio0\tUSB\n");
+
+            Assert.Equal("192.168.10.2", Assert.Single(radios).PeripheralIPAddress.ToString());
+        }
+
+        [Fact]
         public void WithNoDevicesTheListIsEmpty()
         {
             Assert.Empty(ListAllRadiosWith(null));

@@ -113,12 +113,22 @@ namespace ConfigAdvisorWinForms.Tests
         }
 
         [Fact]
+        public void RadiosOrderByIdThenNetwork()
+        {
+            RadioInfo r101 = new RadioInfo(101, 12, 225, "");
+            Assert.Equal(0, r101.CompareTo(new RadioInfo(101, 12, 226, "")));
+            Assert.True(r101.CompareTo(new RadioInfo(102, 12, 225, "")) < 0);
+            Assert.True(r101.CompareTo(new RadioInfo(101, 11, 225, "")) > 0);
+        }
+
+        [Fact]
         public void SavedConfigurationIsReadBack()
         {
             RadioInfo local = new RadioInfo();
             local.ID = 1001;
             local.LocalIPAddress = IPAddress.Parse("192.168.10.1");
             local.Type = RadioType.Mobile;
+            local.DeviceName = "192.168.10.1 / 1001";
             RadioInfo remote = RadioController.Instance.NewRadio(101, 13, 226);
             string file = Path.GetTempFileName();
             try
@@ -127,6 +137,7 @@ namespace ConfigAdvisorWinForms.Tests
                 List<RadioInfo> read = RadioController.Instance.ReadConfig(file);
 
                 Assert.Equal(new[] { 1001, 101 }, read.Select(r => r.ID).ToArray());
+                Assert.Equal(new[] { "192.168.10.1 / 1001", "13.0.0.101 / 101" }, read.Select(r => r.DeviceName).ToArray());
                 Assert.Equal(IPAddress.Parse("192.168.10.1"), read[0].LocalIPAddress);
                 Assert.Equal(RadioType.MOBILE, read[0].Type);
                 Assert.Equal(RadioType.UNKNOWN, read[1].Type);

@@ -355,7 +355,7 @@ namespace Garlevik
         public int CompareTo(Object obj)
         {
             RadioInfo ri = (RadioInfo)obj;
-            return (Equals(ri) == true ? 1 : 0);
+            return (Equals(ri) == true ? 0 : (ID != ri.ID ? ID.CompareTo(ri.ID) : CaiNetworkID.CompareTo(ri.CaiNetworkID)));
         }
 
         public bool Equals(RadioInfo ri)
@@ -373,7 +373,6 @@ namespace Garlevik
         {
 
             PnpDeviceID = reader["PnpDeviceID"];
-            DeviceName = reader["DeviceName"];
             Service = reader["Service"];
             DriverPath = reader["DriverPath"];
             InfName = reader["InfName"];
@@ -384,13 +383,14 @@ namespace Garlevik
             // attribute, but throw FormatException on an empty string.
             Type = (RadioType)Convert.ToInt32(reader["Type"]);
             RouteAdded = Convert.ToBoolean(reader["RouteAdded"]);
-            // Setting ID rebuilds DeviceName and CaiIPAddress, so the DeviceName and CaiIPAddress
-            // attributes read above are replaced. CaiNetworkID is still the value the constructor
-            // gave it at this point, and the next line then rebuilds CaiIPAddress again from the
-            // stored network ID.
+            // Setting ID rebuilds DeviceName and CaiIPAddress, so the CaiIPAddress attribute read
+            // above is replaced. CaiNetworkID is still the value the constructor gave it at this
+            // point, and the next line then rebuilds CaiIPAddress again from the stored network
+            // ID. The saved DeviceName is read last, so neither replaces it.
             ID = Convert.ToInt32(reader["ID"]);
             CaiNetworkID = Convert.ToByte(reader["CaiNetworkID"]);
             CaiGroupNetworkID = Convert.ToByte(reader["CaiGroupNetworkID"]);
+            DeviceName = reader["DeviceName"] ?? DeviceName;
             // Attributes are read from the current element, then the reader moves past it. The
             // element is expected to hold no child content.
             reader.Read();

@@ -75,7 +75,7 @@ namespace Garlevik.Controller
 
                     }
                 }
-                else if (usbDevName.Contains("GARLEVIK Tunnel"))
+                else if (usbDevName.Contains("GARLEVIK Tunnel") && GetIPAddress(ni) != null)
                 {
                     ri = new RadioInfo();
                     ri.ID = 0;
@@ -447,8 +447,9 @@ namespace Garlevik.Controller
                         deviceInfo.InfName += driver["InfName"];
                     }
                 }
-                // always add radioinfo of the matching usb vid pid into radios
-                radios.Add(deviceInfo.DeviceName.ToUpper(), deviceInfo);
+                // always add radioinfo of the matching usb vid pid into radios; a second device of
+                // the same name takes the place of the first
+                radios[deviceInfo.DeviceName.ToUpper()] = deviceInfo;
             }
 
             return radios;
