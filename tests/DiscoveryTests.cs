@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Garlevik;
 using Garlevik.Ars;
@@ -80,8 +82,17 @@ namespace ConfigAdvisorWinForms.Tests
                         Util.byteArrayDecimalToString(message.MessageBody.First(t => t.Tag == 0x0E).Value);
                 }
             };
+            Exception connectError = null;
             ddms.BeginConnect(_options.Address, _options.DdmsPort, ar =>
             {
+                try
+                {
+                    ddms.EndConnect(ar);
+                }
+                catch (Exception e)
+                {
+                    connectError = e;
+                }
                 SubscribeV2Message request = new SubscribeV2Message();
                 request.createSubscribeMessageNOTUnkown();
                 ddms.Send(request);
@@ -90,6 +101,38 @@ namespace ConfigAdvisorWinForms.Tests
             Assert.True(SpinWait.SpinUntil(() => presence.Count == 3, 3000));
             ddms.Disconnect();
             Assert.Equal(new[] { "101=1", "102=2", "103=1" }, presence.Select(p => p.Key + "=" + p.Value).OrderBy(p => p));
+            Assert.Null(connectError);
+        }
+
+        [Fact]
+        public void ADdmsServerThatHangsUpEndsTheReadsAndOneThatResetsIsReported()
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            try
+            {
+                foreach (bool reset in new[] { false, true })
+                {
+                    object error = null;
+                    DdmsClient ddms = new DdmsClient();
+                    ddms.OnError += obj => error = obj;
+                    ddms.Connect(IPAddress.Loopback, ((IPEndPoint)server.LocalEndpoint).Port);
+                    Socket accepted = server.AcceptSocket();
+                    accepted.LingerState = new LingerOption(reset, 0);
+                    TimeSpan cpu = System.Diagnostics.Process.GetCurrentProcess().TotalProcessorTime;
+                    accepted.Close();
+                    Thread.Sleep(1000);
+
+                    // A client reading on after the hang-up would keep a processor busy.
+                    Assert.True(System.Diagnostics.Process.GetCurrentProcess().TotalProcessorTime - cpu < TimeSpan.FromMilliseconds(500));
+                    Assert.Equal(reset, error != null);
+                    ddms.Disconnect();
+                }
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
     }
 }

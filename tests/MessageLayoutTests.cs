@@ -102,6 +102,15 @@ namespace ConfigAdvisorWinForms.Tests
             Assert.Equal((byte)DdmsMessageEnum.SubscribeV2, read.MessageID);
             Assert.Equal(new byte[] { 0x01, 0x0A, 0x02 }, read.MessageBody.Select(t => t.Tag).ToArray());
             Assert.Equal(2, read.MessageBody[1].Length);
+
+            // Length and dialog ID go big-endian, and a device ID's bytes are kept as they came.
+            byte[] data = new SubscribeV2Message(7, new Tlv(0x01, 1, 0), new Tlv(0x0A, 3, new byte[] { 0, 0, 101 }), new Tlv(0x02, 2, 42)).ToByteArray();
+            Assert.Equal(new byte[] { 0, 15, (byte)DdmsMessageEnum.SubscribeV2, 0, 7 }, data.Take(5).ToArray());
+            read = DdmsMessage.ReadFromByteArray(data);
+            Assert.Equal(7, read.DialogID);
+            Assert.Equal(new byte[] { 0, 0, 101 }, read.MessageBody[1].Value);
+            Assert.Equal("101", Util.byteArrayDecimalToString(read.MessageBody[1].Value));
+            Assert.Equal(data, read.ToByteArray());
         }
 
         [Fact]

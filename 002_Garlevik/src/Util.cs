@@ -205,15 +205,15 @@ namespace Garlevik
         }
 
         /// <summary>
-        /// A TLV value as DdmsMessage keeps it (the UTF-16 text of its bytes in hex pairs, such as
-        /// "00-00-65") as the decimal number it holds ("101").
+        /// A TLV value's bytes, most significant first (such as 00 00 65), as the decimal number
+        /// they hold ("101").
         /// </summary>
         public static string byteArrayDecimalToString(byte[] value)
         {
             ulong number = 0;
-            foreach (string pair in Encoding.Unicode.GetString(value).Split(new[] { '-' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (byte b in value)
             {
-                number = (number << 8) | Convert.ToByte(pair, 16);
+                number = (number << 8) | b;
             }
             return number.ToString();
         }

@@ -149,6 +149,8 @@ namespace Garlevik.Ddms
         {
             byte[] messageSizeSource = new byte[4];
             Array.Copy(buffer, offset, messageSizeSource, 0, 2);
+            // The length is sent big-endian, as DdmsMessage writes and reads it.
+            Array.Reverse(messageSizeSource, 0, 2);
             int MessageSize = BitConverter.ToUInt16(messageSizeSource, 0) + 2;
             return MessageSize;
         }
@@ -159,7 +161,8 @@ namespace Garlevik.Ddms
         private void OnConnectHandler(IAsyncResult ar)
         {
             Func<int> c = this.OnConnectionStateChanged;
-            c.BeginInvoke(originalAsyncCallBack, ar.AsyncState);
+            // The caller's callback gets the connect's own result, so it can call EndConnect on it.
+            c.BeginInvoke(delegate { if (originalAsyncCallBack != null) originalAsyncCallBack(ar); }, null);
         }
 
         private int OnConnectionStateChanged()
@@ -175,52 +178,65 @@ namespace Garlevik.Ddms
 
         private void ReadCallback(IAsyncResult result)
         {
-            //this method should always invoke when data is read!
-            if (!Connected)
+            try
             {
-                return; 
-            }
-            
-            //get the amount of read bytes
-            int read = bufferOffset + GetStream().EndRead(result);
-            int offset = 0;
-            int bufferRemaining = read - offset;
-
-            //was a complete message in this data?
-            while (bufferRemaining > 2 && bufferRemaining >= CalculateDDMSMessageSize(buffer, offset))
-            {
-                //calculate the messages size(+2 because length doesn't count its-self)
-                int messageSize = CalculateDDMSMessageSize(buffer, offset);
-                //copy the message only
-                byte[] msgBuffer = new byte[messageSize];
-                Buffer.BlockCopy(buffer, offset, msgBuffer, 0, messageSize);
-                //create the ddms message
-                //raise the event for the messages received
-                DdmsMessage message = DdmsMessage.ReadFromByteArray(msgBuffer);
-                if (OnMessageRcvdEvent != null) OnMessageRcvdEvent(message);
-                offset += messageSize;
-                bufferRemaining = read - offset;
-
-            }
-            //otherwise move the remaining data to the beginning of the buffer
-            Buffer.BlockCopy(buffer, offset, buffer, 0, bufferRemaining);
-            bufferOffset = bufferRemaining < 0 ? 0 : bufferRemaining;
-
-
-
-            bufferOffset = bufferRemaining;
-            //make room for a pending message that is larger than the current buffer
-            if (bufferRemaining > 2)
-            {
-                int pendingSize = CalculateDDMSMessageSize(buffer, 0);
-                if (pendingSize >= buffer.Length)
+                //this method should always invoke when data is read!
+                if (!Connected)
                 {
-                    byte[] larger = new byte[pendingSize + 1];
-                    Buffer.BlockCopy(buffer, 0, larger, 0, bufferRemaining);
-                    buffer = larger;
+                    return; 
                 }
+            
+                //get the amount of read bytes; none means the server closed the connection
+                int received = GetStream().EndRead(result);
+                if (received == 0)
+                {
+                    return;
+                }
+                int read = bufferOffset + received;
+                int offset = 0;
+                int bufferRemaining = read - offset;
+
+                //was a complete message in this data?
+                while (bufferRemaining > 2 && bufferRemaining >= CalculateDDMSMessageSize(buffer, offset))
+                {
+                    //calculate the messages size(+2 because length doesn't count its-self)
+                    int messageSize = CalculateDDMSMessageSize(buffer, offset);
+                    //copy the message only
+                    byte[] msgBuffer = new byte[messageSize];
+                    Buffer.BlockCopy(buffer, offset, msgBuffer, 0, messageSize);
+                    //create the ddms message
+                    //raise the event for the messages received
+                    DdmsMessage message = DdmsMessage.ReadFromByteArray(msgBuffer);
+                    if (OnMessageRcvdEvent != null) OnMessageRcvdEvent(message);
+                    offset += messageSize;
+                    bufferRemaining = read - offset;
+
+                }
+                //otherwise move the remaining data to the beginning of the buffer
+                Buffer.BlockCopy(buffer, offset, buffer, 0, bufferRemaining);
+                bufferOffset = bufferRemaining < 0 ? 0 : bufferRemaining;
+
+
+
+                bufferOffset = bufferRemaining;
+                //make room for a pending message that is larger than the current buffer
+                if (bufferRemaining > 2)
+                {
+                    int pendingSize = CalculateDDMSMessageSize(buffer, 0);
+                    if (pendingSize >= buffer.Length)
+                    {
+                        byte[] larger = new byte[pendingSize + 1];
+                        Buffer.BlockCopy(buffer, 0, larger, 0, bufferRemaining);
+                        buffer = larger;
+                    }
+                }
+                GetStream().BeginRead(buffer, bufferOffset, buffer.Length - bufferOffset - 1, ReadCallback, buffer);
             }
-            GetStream().BeginRead(buffer, bufferOffset, buffer.Length - bufferOffset - 1, ReadCallback, buffer);
+            catch (Exception ex)
+            {
+                if (OnErrorEvent != null)
+                    OnErrorEvent(ex);
+            }
         }
          
         #endregion   

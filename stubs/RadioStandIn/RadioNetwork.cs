@@ -149,14 +149,15 @@ namespace RadioStandIn
         }
 
         /// <summary>
-        /// Frames: 2-byte little-endian length not counting itself, message ID, dialog ID (2),
+        /// Frames: 2-byte big-endian length not counting itself, message ID, dialog ID (2),
         /// TLVs (tag, 1-byte length, value).
         /// </summary>
         private void Ddms(NetworkStream stream)
         {
             while (true)
             {
-                byte[] message = ReadExactly(stream, BitConverter.ToUInt16(ReadExactly(stream, 2), 0));
+                byte[] length = ReadExactly(stream, 2);
+                byte[] message = ReadExactly(stream, length[0] << 8 | length[1]);
                 Print("DDMS message 0x" + message[0].ToString("X2"));
                 if (message[0] != DDMS_SUBSCRIBE_V2)
                     continue;
@@ -166,7 +167,7 @@ namespace RadioStandIn
                     byte[] body = { DDMS_RELIABLE_NOTIFY, message[1], message[2],
                         0x0A, 3, (byte)(id >> 16), (byte)(id >> 8), (byte)id,
                         0x0E, 1, presence };
-                    byte[] frame = BitConverter.GetBytes((ushort)body.Length).Concat(body).ToArray();
+                    byte[] frame = new byte[] { (byte)(body.Length >> 8), (byte)body.Length }.Concat(body).ToArray();
                     stream.Write(frame, 0, frame.Length);
                 }
             }

@@ -90,7 +90,6 @@ namespace Garlevik.Ddms.Messages
             message = new byte[msgLength + 2];
             byte[] lengthBytes = BitConverter.GetBytes(msgLength);
             Util.ReverseBytes(lengthBytes, 0, lengthBytes.Length);
-            Array.Reverse(lengthBytes);
 
             Array.Copy(lengthBytes, 0, message, 0, lengthBytes.Length);
             index += lengthBytes.Length;
@@ -101,6 +100,7 @@ namespace Garlevik.Ddms.Messages
             if (!MessageID.Equals(DdmsMessageEnum.DeleteMobility) || !MessageID.Equals(DdmsMessageEnum.UpdateMobility))
             {
                 byte[] dialogIDBytes = BitConverter.GetBytes(DialogID);
+                Array.Reverse(dialogIDBytes);
                 Array.Copy(dialogIDBytes, 0, message, index, dialogIDBytes.Length);
                 index += dialogIDBytes.Length;
             }
@@ -168,8 +168,7 @@ namespace Garlevik.Ddms.Messages
                         tlv = new Tlv(tag, tagLength, intValue);
                         break;
                     default:
-                        var strTagValue = BitConverter.ToString(tagValue, 0);
-                        tlv = new Tlv(tag, tagLength, strTagValue);
+                        tlv = new Tlv(tag, tagLength, tagValue);
                         break;
                 }
                 // move the data to next message 

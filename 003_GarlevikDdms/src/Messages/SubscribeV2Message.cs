@@ -19,6 +19,7 @@ namespace Garlevik.Ddms.Messages
         public SubscribeV2Message(uint dialogID, Tlv expires, Tlv entities, Tlv events)
             : base(DdmsMessageEnum.SubscribeV2)
         {
+            DialogID = (ushort)dialogID;
             addTlv(expires);
             addTlv(entities);
             addTlv(events);
