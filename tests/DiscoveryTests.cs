@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
+using ConfigAdvisorWinForms.View;
 using Garlevik;
 using Garlevik.Ars;
 using Garlevik.Ars.Controller;
@@ -15,8 +19,10 @@ using Xunit;
 namespace ConfigAdvisorWinForms.Tests
 {
     /// <summary>
-    /// ARS queries and the DDMS subscription through the radio network stand-in in the lab.
+    /// ARS queries and the DDMS subscription through the radio network stand-in in the lab, and
+    /// the Discover window, which reads the settings.
     /// </summary>
+    [Collection("lab")]
     public class DiscoveryTests : IDisposable
     {
         private readonly Options _options = new Options { RemoteIds = { 101, 102, 103 }, AbsentIds = { 102 }, TmsPort = 4207, ArsPort = 4205, DdmsPort = 4206 };
@@ -133,6 +139,31 @@ namespace ConfigAdvisorWinForms.Tests
             {
                 server.Stop();
             }
+        }
+
+        [Fact]
+        public void AnArsAnswerArrivingOnTheDdmsTabDoesNotShiftTheRadiosAdded()
+        {
+            const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+            List<RadioInfo> added = null;
+            using (ARSDiscoverScreen screen = new ARSDiscoverScreen())
+            {
+                screen.OnCloseWindow += radios => added = radios;
+                screen.Show();
+                TabControl tabs = (TabControl)typeof(ARSDiscoverScreen).GetField("tabControl1", Private).GetValue(screen);
+                tabs.SelectedIndex = 1;
+                Application.DoEvents();
+
+                // An answer to an ARS query sent before the switch, then the DDMS server's report of 101.
+                typeof(ARSDiscoverScreen).GetMethod("ars_OnMessageReceived", Private).Invoke(screen,
+                    new object[] { new ArsMessage(ArsPduTypeEnum.QueryResponse), new IPEndPoint(IPAddress.Parse("12.0.0.103"), 4005) });
+                typeof(ARSDiscoverScreen).GetMethod("ddms_OnMessageReceived", Private).Invoke(screen,
+                    new object[] { DdmsMessage.ReadFromByteArray(new byte[] { 0, 11, 0x04, 0, 1, 0x0A, 3, 0, 0, 101, 0x0E, 1, 1 }) });
+                ((ListBox)typeof(ARSDiscoverScreen).GetField("lbRadiosDDMS", Private).GetValue(screen)).SetSelected(0, true);
+                ((Button)typeof(ARSDiscoverScreen).GetField("btnAddItems", Private).GetValue(screen)).PerformClick();
+            }
+
+            Assert.Equal(101, Assert.Single(added).ID);
         }
     }
 }

@@ -27,6 +27,10 @@ namespace ConfigAdvisorWinForms.Tests
             {
                 RouteController.Instance.RemoveRouteFromSystem(net, "255.0.0.0");
             }
+            foreach (string net in new[] { "12.5.0.0", "13.5.0.0" })
+            {
+                RouteController.Instance.RemoveRouteFromSystem(net, "255.255.0.0");
+            }
         }
 
         /// <summary>A radio as detection gives it: ID 7 on CAI network 12, reached at 192.168.10.1.</summary>
@@ -69,6 +73,22 @@ namespace ConfigAdvisorWinForms.Tests
             Route route = Assert.Single(RouteController.Instance.GetRoutes(ri));
             Assert.Equal("13.0.0.0", route.ip1);
             Assert.Equal("255.0.0.0", route.mask);
+        }
+
+        [Fact]
+        public void UpdateRoutesMovesTheOtherRoutesWhenOneCannotBeMoved()
+        {
+            RadioInfo ri = LocalRadio();
+            AddRouteToNetwork12();
+            RouteController.Instance.AddRouteToSystem(new Route { ip1 = "12.5.0.0", mask = "255.255.0.0", ip2 = "192.168.10.1" }, false);
+            // 13.0.0.0/8 already goes through the other radio link, so that route cannot be moved there.
+            RouteController.Instance.AddRouteToSystem(new Route { ip1 = "13.0.0.0", mask = "255.0.0.0", ip2 = "192.168.11.1" }, false);
+
+            Assert.Throws<RouteNoAddedException>(() => RouteController.Instance.UpdateRoutes(ri, 13, 225));
+
+            Route route = Assert.Single(RouteController.Instance.GetRoutes(ri));
+            Assert.Equal("13.5.0.0", route.ip1);
+            Assert.Equal("255.255.0.0", route.mask);
         }
 
         [Fact]

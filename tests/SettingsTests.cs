@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -73,6 +74,22 @@ namespace ConfigAdvisorWinForms.Tests
         }
 
         [Fact]
+        public void AMalformedSettingsFileIsClosedAfterEachTry()
+        {
+            File.WriteAllText(_path, "<SettingsObj><Xnl");
+            typeof(SettingsController).GetField("_settings", Private).SetValue(SettingsController.Instance, null);
+
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Null(SettingsController.Instance.Settings);
+            }
+
+            // The files this process holds open.
+            var ls = Process.Start(new ProcessStartInfo("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd") { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.DoesNotContain(_path, ls.StandardOutput.ReadToEnd());
+        }
+
+        [Fact]
         public void AGroupNetworkIdOutsideTheMulticastRangeIsNotSaved()
         {
             SettingsObj before = SettingsController.Instance.Settings;
@@ -101,6 +118,9 @@ namespace ConfigAdvisorWinForms.Tests
                 Assert.DoesNotContain(remoteAnswer, local);
                 Assert.Contains("MNIS \n- " + texts.GetString("MSG_MNIS_NETWORK_FAIL"), local);
             }
+
+            string nl = Environment.NewLine;
+            Assert.Equal("1. a" + nl + "b" + nl + nl + texts.GetString("MSG_LAST_ADVICE"), ConfigAdvisorUtil.FormatWhatIsWrong(true, "a", "b"));
         }
     }
 }

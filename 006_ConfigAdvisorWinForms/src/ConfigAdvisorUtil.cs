@@ -94,17 +94,16 @@ namespace ConfigAdvisorWinForms
         }
 
         /// <summary>
-        /// Numbers each message as "1. text" on its own line; with three messages the result is "1.
-        /// a", "2. b", "3. c", each followed by a newline.
+        /// Numbers each message but the last as "1. text" on its own line, then adds the last one
+        /// as it is; with three messages the result is "1. a", "2. b", then "c". With lastMsg the
+        /// last advice follows after a blank line.
         /// </summary>
         public static string FormatWhatIsWrong(bool lastMsg, params string[] msg)
         {
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < msg.Length; i++)
             {
-                // i is always below msg.Length inside the loop, so the else branch never runs and
-                // lastMsg has no effect on the output.
-                if (i != msg.Length)
+                if (i != msg.Length - 1)
                 {
                     sb.Append((i + 1) + ". " + msg[i] + Environment.NewLine);
                 }

@@ -364,17 +364,17 @@ namespace ConfigAdvisorWinForms
         {
             XmlSerializer xmlSer = new XmlSerializer(typeof(List<RadioInfo>));
                
-            TextWriter textWriter = new StreamWriter(filename);
-            List<RadioInfo> ss = new List<RadioInfo>();
-            ss.AddRange(storeLocal);
-            ss.AddRange(storeRemote);
-            xmlSer.Serialize( textWriter, ss);
-            textWriter.Close();
+            using (TextWriter textWriter = new StreamWriter(filename))
+            {
+                List<RadioInfo> ss = new List<RadioInfo>();
+                ss.AddRange(storeLocal);
+                ss.AddRange(storeRemote);
+                xmlSer.Serialize( textWriter, ss);
+            }
         }
 
         /// <summary>
-        /// A missing file gives an empty list; a malformed file throws from Deserialize without
-        /// closing the reader.
+        /// A missing file gives an empty list; a malformed file throws from Deserialize.
         /// </summary>
         public List<RadioInfo> ReadConfig(string filename)
         {
@@ -383,9 +383,10 @@ namespace ConfigAdvisorWinForms
 
             if (File.Exists(filename))
             {
-                TextReader textReader = new StreamReader(filename);
-                result = (List<RadioInfo>)xmlSer.Deserialize(textReader);
-                textReader.Close();
+                using (TextReader textReader = new StreamReader(filename))
+                {
+                    result = (List<RadioInfo>)xmlSer.Deserialize(textReader);
+                }
             }
             return result;
         }

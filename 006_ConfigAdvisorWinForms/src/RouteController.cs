@@ -179,9 +179,10 @@ namespace ConfigAdvisorWinForms
             int netIDIndex;
 
             int addResult = -1;
+            RouteNoAddedException failed = null;
 
-            // Old routes are deleted before new ones are added; if an add throws, the routes not
-            // yet re-added stay removed.
+            // Old routes are deleted before new ones are added; a route that cannot be added does
+            // not stop the others, and the failure is thrown once all were tried.
             DeleteRoutes(routes);
 
             foreach (Route route in routes)
@@ -195,7 +196,18 @@ namespace ConfigAdvisorWinForms
                 r.mask = route.mask;
                 r.ip2 = route.ip2;
                 r.metric = route.metric;
-                addResult = AddRouteToSystem(r, false);
+                try
+                {
+                    addResult = AddRouteToSystem(r, false);
+                }
+                catch (RouteNoAddedException ex)
+                {
+                    failed = ex;
+                }
+            }
+            if (failed != null)
+            {
+                throw failed;
             }
             return addResult;
         }

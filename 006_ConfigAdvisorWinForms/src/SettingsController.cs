@@ -101,9 +101,10 @@ namespace ConfigAdvisorWinForms
         private void SerializeToXML(SettingsObj settings)
         {
             XmlSerializer ser = new XmlSerializer(typeof(SettingsObj));
-            TextWriter textWriter = new StreamWriter(PATH);
-            ser.Serialize(textWriter, settings);
-            textWriter.Close();
+            using (TextWriter textWriter = new StreamWriter(PATH))
+            {
+                ser.Serialize(textWriter, settings);
+            }
         }
 
         private SettingsObj DeserializeFromXML()
@@ -113,13 +114,13 @@ namespace ConfigAdvisorWinForms
             // A missing file gives default settings, but an empty existing file gives null.
             if (File.Exists(PATH))
             {
-                TextReader textReader = new StreamReader(PATH);
-                if (textReader.Peek() != -1)
+                using (TextReader textReader = new StreamReader(PATH))
                 {
-                    settings = (SettingsObj)ser.Deserialize(textReader);
+                    if (textReader.Peek() != -1)
+                    {
+                        settings = (SettingsObj)ser.Deserialize(textReader);
+                    }
                 }
-
-                textReader.Close();
             }
             else
             {

@@ -51,6 +51,7 @@ namespace ConfigAdvisorWinForms.Controller
             // Timeout comes from the saved settings; a missing settings file gives the defaults of
             // a new SettingsObj.
             PingReply pingReply = ping.Send(_ip.ToString(), SettingsController.Instance.Settings.PingTimeoutInMiliSeconds);
+            ping.Dispose();
             status = pingReply.Status;
             if (pingReply.Status != IPStatus.Success)
             {

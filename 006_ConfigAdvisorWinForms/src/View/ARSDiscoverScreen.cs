@@ -72,7 +72,10 @@ namespace ConfigAdvisorWinForms.View
                 lbDDMSItem item = lbRadiosDDMS.Items[e.Index] as lbDDMSItem;
                 if (item != null)
                 {
-                    e.Graphics.DrawString(item.RadioID, lbRadiosDDMS.Font, new SolidBrush(item.Color), e.Bounds.Left, e.Bounds.Top);
+                    using (SolidBrush brush = new SolidBrush(item.Color))
+                    {
+                        e.Graphics.DrawString(item.RadioID, lbRadiosDDMS.Font, brush, e.Bounds.Left, e.Bounds.Top);
+                    }
                 }                
                 else
                 {
@@ -406,9 +409,10 @@ namespace ConfigAdvisorWinForms.View
                     byte[] ipByte = from.Address.GetAddressBytes();
                     var id = String.Format("{0}", (ipByte[1] << 16) + (ipByte[2] << 8) + ipByte[3]);
 
-                    // A radio is listed only once, and only if the local store does not already
-                    // hold its ID for this network.
-                    if (!_ids.Contains(id) && !localRadiosIDs.Contains(id))
+                    // A radio is listed only once, only while the ARS tab is shown (a late answer
+                    // must not reach the DDMS list's IDs), and only if the local store does not
+                    // already hold its ID for this network.
+                    if (!_ids.Contains(id) && !localRadiosIDs.Contains(id) && tabControl1.SelectedTab == tabPageARS)
                     {
                         lbRadiosARS.Items.Add("Radio ID " + id);
                         _ids.Add(id);
@@ -551,8 +555,8 @@ namespace ConfigAdvisorWinForms.View
                 }
 
                 // Messages with no ID tag are dropped, and duplicate or locally known IDs are
-                // skipped, as on the ARS tab.
-                if (!String.IsNullOrEmpty(id) && !_ids.Contains(id) && !localRadiosIDs.Contains(id))
+                // skipped, as on the ARS tab; so are messages that arrive while the ARS tab is shown.
+                if (!String.IsNullOrEmpty(id) && !_ids.Contains(id) && !localRadiosIDs.Contains(id) && tabControl1.SelectedTab == tabPageDDMS)
                 {
                     item = new lbDDMSItem();
                     item.RadioID = "Radio ID " + id;

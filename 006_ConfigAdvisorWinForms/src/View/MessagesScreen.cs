@@ -86,11 +86,11 @@ namespace ConfigAdvisorWinForms.View {
             this._radios = new List<RadioInfo>(radios);
             // The timers are created after this call. BuildScreen must not start or use them.
             this.BuildScreen(grpMsg);
-            _imgSwitcher = new System.Windows.Forms.Timer();
+            _imgSwitcher = new System.Windows.Forms.Timer(this.components);
             // Six frames at 250 ms each give one animation cycle every 1.5 seconds.
             _imgSwitcher.Interval = 250;
             _imgSwitcher.Tick += new EventHandler(_imgSwitcher_Tick);
-            _ackTimeout = new System.Windows.Forms.Timer();
+            _ackTimeout = new System.Windows.Forms.Timer(this.components);
             // Windows Forms timers tick on the UI thread. The value comes from settings and is
             // used as the time allowed for every acknowledgement.
             _ackTimeout.Interval = SettingsController.Instance.Settings.MsgTimeoutInMiliSeconds;
@@ -386,15 +386,16 @@ namespace ConfigAdvisorWinForms.View {
                     this._sentMessage = this.tmpController.SendGroupMessage(Convert.ToInt32(tbGroupID.Text), this.selectedRadio.CaiGroupNetworkID, tbMessage.Text);
                     } else {
 					//Build single message targeting selected radios and send
+                    this._sentMessage = false;
                     foreach (RadioInfo r in this.SelectedRadios) {
-		                // _sentMessage is overwritten on each pass, so it ends up holding the
-		                // result of the last radio sent.
+		                // _sentMessage turns true with the first radio sent and stays so, and every
+		                // radio is still sent to.
 		                this._sentMessage = this.tmpController.SendIndividualMessage(
 				                                r.ID,
 				                                this.selectedRadio.CaiNetworkID,
 				                                tbMessage.Text,
 				                                this.OnAckReceived,
-				                                r);
+				                                r) || this._sentMessage;
                     }
                     // The timeout starts only after all messages have been handed to the
                     // controller. It covers all radios together.
@@ -416,6 +417,7 @@ namespace ConfigAdvisorWinForms.View {
                 // The message reports the valid port range as 0 to 65535.
                 MessageBox.Show(this, String.Format(Resources.MSG_PORT_NUMBER_RANGE, Convert.ToInt32(0), Convert.ToInt32(65535)), Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
             } catch (System.Exception) {
+                this.DisconnectTMS();
                 MessageBox.Show(this, Resources.MSG_COULD_NOT_CONNECT_RADIO, Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
             } finally {
                 this.btnSend.Enabled = true;
@@ -527,6 +529,8 @@ namespace ConfigAdvisorWinForms.View {
 
         protected override void Dispose(bool disposing) {
             if (disposing && this.components != null) {
+                // Closing the window by any means ends the TMS connection and the timers.
+                this.DisconnectTMS();
                 this.components.Dispose();
             }
             base.Dispose(disposing);

@@ -28,10 +28,12 @@ namespace ConfigAdvisorWinForms.View.Controls
 
         public void createMessageBox()
         {
-            ErrorMessageBox errorMBox = new ErrorMessageBox(res);
-            // The dialog is modal to the parent control, and its text is whatever the last Show
-            // call stored.
-            errorMBox.ShowDialog(Parent);
+            using (ErrorMessageBox errorMBox = new ErrorMessageBox(res))
+            {
+                // The dialog is modal to the parent control, and its text is whatever the last
+                // Show call stored.
+                errorMBox.ShowDialog(Parent);
+            }
         }
 
         /// <summary>

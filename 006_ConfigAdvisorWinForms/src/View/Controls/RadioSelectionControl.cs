@@ -222,8 +222,13 @@ namespace ConfigAdvisorWinForms.View.Controls
                 }
                 else
                 {
-                    SetNoRadiosDetectedVisible(true);
-                    SetWaitPanelVisible(false);
+                    // No radios: the list is drawn empty, which honours ShowNoDetectRadios and
+                    // tells the host the count is zero.
+                    _radios = new List<RadioInfo>();
+                    if(lvRadios.InvokeRequired)
+                        lvRadios.Invoke(new Action(() => UpdateRadioListView()));
+                    else
+                        UpdateRadioListView();
                 }
             }
             catch(Exception)
@@ -249,12 +254,14 @@ namespace ConfigAdvisorWinForms.View.Controls
             // flag marks a finished pass, not an expired timer. Join waits at most the given
             // milliseconds; if the worker has not finished by then, it is aborted and
             // OnRadiosDetected(null) shows the "no radios" label instead.
-            _detectingRadiosThread = new Thread(() => { OnRadiosDetected(RadioController.Instance.ListAllRadios()); timerExpired = true; });
-            _detectingRadiosThread.Start();
-            _detectingRadiosThread.Join(miliseconds);
+            // The worker is kept in a local too, so a later refresh that starts another detection
+            // is never joined or aborted here.
+            Thread detecting = _detectingRadiosThread = new Thread(() => { OnRadiosDetected(RadioController.Instance.ListAllRadios()); timerExpired = true; });
+            detecting.Start();
+            detecting.Join(miliseconds);
             // Abort is called even when the worker has already finished; the flag check below
             // keeps the empty-result path from running after a successful pass.
-            _detectingRadiosThread.Abort();
+            detecting.Abort();
             if(!timerExpired)
                 OnRadiosDetected(null);
         }
