@@ -102,9 +102,9 @@ namespace ConfigAdvisorWinForms
                         if (maskValue == -1)
                         {
                             Route r = new Route();
-                            r.ip1 = selectedRadio.CaiIPAddress.ToString();
+                            r.destination = selectedRadio.CaiIPAddress.ToString();
                             r.mask = "255.255.255.255";
-                            r.ip2 = rl[i].LocalIPAddress.ToString();
+                            r.gateway = rl[i].LocalIPAddress.ToString();
 
                             if (RouteController.Instance.IsThereRouteForRadio(r))
                             {
@@ -234,9 +234,9 @@ namespace ConfigAdvisorWinForms
                 if (maskValue == -1)
                 {
                     Route r = new Route();
-                    r.ip1 = selectedRadio.CaiIPAddress.ToString();
+                    r.destination = selectedRadio.CaiIPAddress.ToString();
                     r.mask = "255.255.255.255";
-                    r.ip2 = localRadiosWithRoutes[i].LocalIPAddress.ToString();
+                    r.gateway = localRadiosWithRoutes[i].LocalIPAddress.ToString();
 
                     if (RouteController.Instance.IsThereRouteForRadio(r))
                     {
@@ -494,9 +494,9 @@ namespace ConfigAdvisorWinForms
                     if (!object.Equals(r.CaiIPAddress, selectedRadio.CaiIPAddress))
                     {
                         Route route = new Route();
-                        route.ip1 = r.CaiIPAddress.ToString();
+                        route.destination = r.CaiIPAddress.ToString();
                         route.mask = "255.255.255.255";
-                        route.ip2 = selectedRadio.LocalIPAddress.ToString();
+                        route.gateway = selectedRadio.LocalIPAddress.ToString();
                         if (RouteController.Instance.IsThereRouteForRadio(route))
                         {
                             capableRadios.Add(r);

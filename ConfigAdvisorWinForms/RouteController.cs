@@ -13,14 +13,14 @@ namespace ConfigAdvisorWinForms
     /// </summary>
     public struct Route
     {
-        public string ip1;
+        public string destination;
         public string mask;
-        public string ip2;
+        public string gateway;
         public string metric;
 
         public override string ToString()
         {
-            return "Destination: " + this.ip1 + " Mask: " + this.mask + " Gateway: " + this.ip2 + " Metric: " + this.metric;
+            return "Destination: " + this.destination + " Mask: " + this.mask + " Gateway: " + this.gateway + " Metric: " + this.metric;
         }
     }
 
@@ -56,7 +56,7 @@ namespace ConfigAdvisorWinForms
         public int AddRouteToSystem(Route route, bool persistent)
         {
             int addRouteResult = -1;
-            addRouteResult = Util.AddRoute(route.ip1, route.mask, route.ip2, route.metric, persistent);
+            addRouteResult = Util.AddRoute(route.destination, route.mask, route.gateway, route.metric, persistent);
             if (addRouteResult != 0)
             {
                 throw new RouteNoAddedException();
@@ -125,7 +125,7 @@ namespace ConfigAdvisorWinForms
                     bool skip = false;
                     for (int f = 0; f < r.Count; f++)
                     {
-                        if (r[f].ip1.Equals(routes[index - 2]) && r[f].mask.Equals(routes[index - 1]))
+                        if (r[f].destination.Equals(routes[index - 2]) && r[f].mask.Equals(routes[index - 1]))
                         {
                             skip = true;
                             break;
@@ -134,9 +134,9 @@ namespace ConfigAdvisorWinForms
                     if (!skip)
                     {
                         Route rr = new Route();
-                        rr.ip1 = routes[index - 2];
+                        rr.destination = routes[index - 2];
                         rr.mask = routes[index - 1];
-                        rr.ip2 = routes[index];
+                        rr.gateway = routes[index];
                         // Takes the token two places after the gateway as the metric; if the
                         // gateway is one of the last two tokens this index is out of range.
                         rr.metric = routes[index + 2].Replace(Environment.NewLine, "");
@@ -188,13 +188,13 @@ namespace ConfigAdvisorWinForms
             foreach (Route route in routes)
             {
                 r = new Route();
-                ip = route.ip1;
+                ip = route.destination;
                 netIDIndex = ip.IndexOf(".");
                 ip = ip.Substring(netIDIndex, ip.Length - netIDIndex);
 
-                r.ip1 = netID + ip;
+                r.destination = netID + ip;
                 r.mask = route.mask;
-                r.ip2 = route.ip2;
+                r.gateway = route.gateway;
                 r.metric = route.metric;
                 try
                 {
@@ -216,21 +216,21 @@ namespace ConfigAdvisorWinForms
         {
             foreach (Route r in routes)
             {
-                Util.DeleteRoute(r.ip1, r.mask, false);
+                Util.DeleteRoute(r.destination, r.mask, false);
             }
         }
 
         /// <summary>
-        /// Exact text match on destination, mask and gateway among the routes that use route.ip2 as
-        /// gateway.
+        /// Exact text match on destination, mask and gateway among the routes through
+        /// route.gateway.
         /// </summary>
         public bool IsThereRouteForRadio(Route route)
         {
             bool exists = false;
-            List<Route> routesForRadio = GetRoutes(route.ip2, RoutePrint());
+            List<Route> routesForRadio = GetRoutes(route.gateway, RoutePrint());
             foreach (Route r in routesForRadio)
             {
-                if (r.ip1 == route.ip1 && r.ip2 == route.ip2 && r.mask == route.mask)
+                if (r.destination == route.destination && r.gateway == route.gateway && r.mask == route.mask)
                 {
                     exists = true;
                     break;
@@ -265,9 +265,9 @@ namespace ConfigAdvisorWinForms
 
             for (int i = 0; i < routes.Length; i++)
             {
-                if (routes[i].Equals(route.ip1) &&
+                if (routes[i].Equals(route.destination) &&
                    route.mask.Equals(routes[i + 1]) &&
-                   !route.ip2.Equals(routes[i + 2])
+                   !route.gateway.Equals(routes[i + 2])
                 )
                 {
                     foundRadioWithTheSameRoute = true;

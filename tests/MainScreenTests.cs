@@ -147,7 +147,7 @@ namespace ConfigAdvisorWinForms.Tests
             SettingsObj settings = SettingsController.Instance.Settings;
             int timeout = settings.PingTimeout;
             settings.PingTimeout = 1;
-            RouteController.Instance.AddRouteToSystem(new Route { ip1 = "12.0.0.0", mask = "255.0.0.0", ip2 = "192.168.10.1" }, false);
+            RouteController.Instance.AddRouteToSystem(new Route { destination = "12.0.0.0", mask = "255.0.0.0", gateway = "192.168.10.1" }, false);
             try
             {
                 using (MainScreen main = OpenMainWindow())

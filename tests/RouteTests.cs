@@ -45,7 +45,7 @@ namespace ConfigAdvisorWinForms.Tests
 
         private static void AddRouteToNetwork12()
         {
-            RouteController.Instance.AddRouteToSystem(new Route { ip1 = "12.0.0.0", mask = "255.0.0.0", ip2 = "192.168.10.1" }, false);
+            RouteController.Instance.AddRouteToSystem(new Route { destination = "12.0.0.0", mask = "255.0.0.0", gateway = "192.168.10.1" }, false);
         }
 
         [Fact]
@@ -71,7 +71,7 @@ namespace ConfigAdvisorWinForms.Tests
             RouteController.Instance.UpdateRoutes(ri, 13, 225);
 
             Route route = Assert.Single(RouteController.Instance.GetRoutes(ri));
-            Assert.Equal("13.0.0.0", route.ip1);
+            Assert.Equal("13.0.0.0", route.destination);
             Assert.Equal("255.0.0.0", route.mask);
         }
 
@@ -80,14 +80,14 @@ namespace ConfigAdvisorWinForms.Tests
         {
             RadioInfo ri = LocalRadio();
             AddRouteToNetwork12();
-            RouteController.Instance.AddRouteToSystem(new Route { ip1 = "12.5.0.0", mask = "255.255.0.0", ip2 = "192.168.10.1" }, false);
+            RouteController.Instance.AddRouteToSystem(new Route { destination = "12.5.0.0", mask = "255.255.0.0", gateway = "192.168.10.1" }, false);
             // 13.0.0.0/8 already goes through the other radio link, so that route cannot be moved there.
-            RouteController.Instance.AddRouteToSystem(new Route { ip1 = "13.0.0.0", mask = "255.0.0.0", ip2 = "192.168.11.1" }, false);
+            RouteController.Instance.AddRouteToSystem(new Route { destination = "13.0.0.0", mask = "255.0.0.0", gateway = "192.168.11.1" }, false);
 
             Assert.Throws<RouteNoAddedException>(() => RouteController.Instance.UpdateRoutes(ri, 13, 225));
 
             Route route = Assert.Single(RouteController.Instance.GetRoutes(ri));
-            Assert.Equal("13.5.0.0", route.ip1);
+            Assert.Equal("13.5.0.0", route.destination);
             Assert.Equal("255.255.0.0", route.mask);
         }
 
@@ -96,7 +96,7 @@ namespace ConfigAdvisorWinForms.Tests
         {
             // No link reaches 10.9.9.9, so the system refuses it as a gateway.
             Assert.Throws<RouteNoAddedException>(() => RouteController.Instance.AddRouteToSystem(
-                new Route { ip1 = "12.0.0.0", mask = "255.0.0.0", ip2 = "10.9.9.9" }, false));
+                new Route { destination = "12.0.0.0", mask = "255.0.0.0", gateway = "10.9.9.9" }, false));
         }
 
         [Fact]
