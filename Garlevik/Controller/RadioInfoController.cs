@@ -46,7 +46,7 @@ namespace Garlevik.Controller
 
         public ICollection<RadioInfo> GetRadioInfo(int port, bool bluetoothPAN)
         {
-            Dictionary<string, RadioInfo> rradicos = GetUsbInfo(false, bluetoothPAN);
+            Dictionary<string, RadioInfo> radios = GetUsbInfo(false, bluetoothPAN);
             RadioInfo ri = null;
             string usbDevName;
             foreach (NetworkInterface ni in NetworkInterface.GetAllNetworkInterfaces())
@@ -55,7 +55,7 @@ namespace Garlevik.Controller
                 // upper-cased device names GetUsbInfo uses as keys. For example "Radio Adapter -
                 // 2" is looked up as "RADIO ADAPTER".
                 usbDevName = ni.Description.Split('-')[0].Trim();
-                if (rradicos.TryGetValue(usbDevName.ToUpper(), out ri))
+                if (radios.TryGetValue(usbDevName.ToUpper(), out ri))
                 {
                     try
                     {
@@ -86,10 +86,10 @@ namespace Garlevik.Controller
                     ri.LocalIPAddress = new IPAddress(bytes);
                     // A tunnel has no USB device name, so it is keyed by its address string
                     // instead.
-                    rradicos.Add(ri.PeripheralIPAddress.ToString(), ri);
+                    radios.Add(ri.PeripheralIPAddress.ToString(), ri);
                 }
             }
-            foreach (RadioInfo ri1 in rradicos.Values)
+            foreach (RadioInfo ri1 in radios.Values)
             {
                 // MNIS entries are always named by address and ID. Other radios need a non-zero ID
                 // read over XCMP and a gateway address, or they are shown as Unknown.
@@ -102,7 +102,7 @@ namespace Garlevik.Controller
                     ri1.DeviceName = ri1.LocalIPAddress + " / " + ri1.ID;
                 }
             }
-            return rradicos.Values;
+            return radios.Values;
         }
 
         private IPAddress GetIPAddress(NetworkInterface ni)

@@ -108,21 +108,21 @@ namespace Garlevik.Udp
         {
             try
             {
-                int num = 0;
+                int sent = 0;
                 if (data != null)
                 {
                     if (ipEndPoint == null)
                     {
-                        num = _udpSocket.Send(data, data.Length);
+                        sent = _udpSocket.Send(data, data.Length);
                     }
                     else
                     {
-                        num = _udpSocket.Send(data, data.Length, ipEndPoint);
+                        sent = _udpSocket.Send(data, data.Length, ipEndPoint);
                     }
 
                     // A short send raises rather than returning false; false is returned only when
                     // data is null.
-                    if (num != data.Length)
+                    if (sent != data.Length)
                     {
                         throw new UdpSocketSendDataException();
                     }
