@@ -38,21 +38,9 @@ namespace Garlevik.Ddms
         #endregion
         #region Events
 
-        private ReceiveMessageDelegate OnMessageRcvdEvent;
+        public event ReceiveMessageDelegate OnMessageReceived;
 
-        public event ReceiveMessageDelegate OnMessageReceived
-        {
-            add { ReceiveMessageDelegate prev; ReceiveMessageDelegate cur; do { prev = OnMessageRcvdEvent; cur = (ReceiveMessageDelegate)System.Delegate.Combine(prev, value); } while (System.Threading.Interlocked.CompareExchange<ReceiveMessageDelegate>(ref OnMessageRcvdEvent, cur, prev) != prev); }
-            remove { ReceiveMessageDelegate prev; ReceiveMessageDelegate cur; do { prev = OnMessageRcvdEvent; cur = (ReceiveMessageDelegate)System.Delegate.Remove(prev, value); } while (System.Threading.Interlocked.CompareExchange<ReceiveMessageDelegate>(ref OnMessageRcvdEvent, cur, prev) != prev); }
-        }
-
-        private ErrorDelegate OnErrorEvent;
-
-        public event ErrorDelegate OnError
-        {
-            add { ErrorDelegate prev; ErrorDelegate cur; do { prev = OnErrorEvent; cur = (ErrorDelegate)System.Delegate.Combine(prev, value); } while (System.Threading.Interlocked.CompareExchange<ErrorDelegate>(ref OnErrorEvent, cur, prev) != prev); }
-            remove { ErrorDelegate prev; ErrorDelegate cur; do { prev = OnErrorEvent; cur = (ErrorDelegate)System.Delegate.Remove(prev, value); } while (System.Threading.Interlocked.CompareExchange<ErrorDelegate>(ref OnErrorEvent, cur, prev) != prev); }
-        }
+        public event ErrorDelegate OnError;
 
         #endregion
 
@@ -127,8 +115,8 @@ namespace Garlevik.Ddms
             catch (Exception ex)
             {
 
-                if (OnErrorEvent != null) 
-                    OnErrorEvent(ex);
+                if (OnError != null) 
+                    OnError(ex);
             }
         }
 
@@ -151,8 +139,7 @@ namespace Garlevik.Ddms
             Array.Copy(buffer, offset, messageSizeSource, 0, 2);
             // The length is sent big-endian, as DdmsMessage writes and reads it.
             Array.Reverse(messageSizeSource, 0, 2);
-            int MessageSize = BitConverter.ToUInt16(messageSizeSource, 0) + 2;
-            return MessageSize;
+            return BitConverter.ToUInt16(messageSizeSource, 0) + 2;
         }
 
         #endregion 
@@ -207,7 +194,7 @@ namespace Garlevik.Ddms
                     //create the ddms message
                     //raise the event for the messages received
                     DdmsMessage message = DdmsMessage.ReadFromByteArray(msgBuffer);
-                    if (OnMessageRcvdEvent != null) OnMessageRcvdEvent(message);
+                    if (OnMessageReceived != null) OnMessageReceived(message);
                     offset += messageSize;
                     bufferRemaining = read - offset;
 
@@ -234,8 +221,8 @@ namespace Garlevik.Ddms
             }
             catch (Exception ex)
             {
-                if (OnErrorEvent != null)
-                    OnErrorEvent(ex);
+                if (OnError != null)
+                    OnError(ex);
             }
         }
          

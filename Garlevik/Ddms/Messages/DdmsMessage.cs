@@ -145,7 +145,7 @@ namespace Garlevik.Ddms.Messages
                 Array.Copy(data, index, tagValue, 0, tagLength);
 
                 Tlv tlv;
-                switch ((MessageBodyTags) BitConverter.ToUInt32(new[] {tag, (byte) 0x00, (byte) 0x00, (byte) 0x00}, 0))
+                switch ((MessageBodyTags)tag)
                 {
                     case MessageBodyTags.Expires:
                     case MessageBodyTags.TCPPortNumber:
