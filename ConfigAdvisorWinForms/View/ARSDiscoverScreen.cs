@@ -532,7 +532,7 @@ namespace ConfigAdvisorWinForms.View
             pbWaiting.Visible = false;            
             btnSearchDDMS.Enabled = true;
 
-            if (message.MessageID == 0x04) // Peripheral Registration request
+            if (message.MessageID == (byte)DdmsMessageEnum.ReliableNotify)
             {
                 var connState = String.Empty;
                 var id = String.Empty;
@@ -540,15 +540,15 @@ namespace ConfigAdvisorWinForms.View
                 lbDDMSItem item = null;
                 foreach (Garlevik.Ddms.Messages.Tlv tlv in message.MessageBody)
                 {
-                    if (tlv.Tag == 0x0E)
+                    if (tlv.Tag == (byte)MessageBodyTags.PresenceState)
                     {
                         connState = Util.byteArrayDecimalToString(tlv.Value);
                         // Any connection state other than 1 draws the radio in gray. The value
                         // must fit in a byte or byte.Parse throws.
-                        if (byte.Parse(connState) != 1) color = Color.Gray;
+                        if (byte.Parse(connState) != (byte)TlvPresenceState.Present) color = Color.Gray;
                     }
 
-                    if (tlv.Tag == 0x0A)
+                    if (tlv.Tag == (byte)MessageBodyTags.DeviceID)
                     {
                         id = Util.byteArrayDecimalToString(tlv.Value);
                     }

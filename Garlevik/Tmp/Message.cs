@@ -135,7 +135,7 @@ namespace Garlevik.Tmp
                     this.FirstHeader |= EXTENSION_MASK;
                     if (this.PduType == PduTypeEnum.Message)
                     {
-                        this._octetExtBit2 |= 0x04;
+                        this._octetExtBit2 |= (byte)EncodingEnum.UnicodeLE;
                     }
                 }
             }
@@ -270,7 +270,7 @@ namespace Garlevik.Tmp
 
             // Only PduType 0, a Message, carries a payload; for an Acknowledgment the payload is
             // not copied but still counted in Length.
-            if (this.PduType == 0 && this.Payload != null)
+            if (this.PduType == PduTypeEnum.Message && this.Payload != null)
                 Array.Copy(this.Payload, 0, buffer, length, this.Payload.Length);
 
             return buffer;

@@ -66,7 +66,7 @@ namespace Garlevik.Tmp
         public byte Send(IPAddress address, string text, bool requestAck)
         {
             // The PDU type is set before SequenceNumber because the sequence number setter reads
-            // PduType to decide on the Message-only extension flag.
+            // PduType to decide whether to mark the text encoding.
             Message message = new Message(PduTypeEnum.Message, false);
             // UTF-16 little-endian with no byte order mark, matching what Message.MessageText
             // decodes.

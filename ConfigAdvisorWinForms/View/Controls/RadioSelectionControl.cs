@@ -419,7 +419,7 @@ namespace ConfigAdvisorWinForms.View.Controls
         {
             int index = -1;
             // ToUpper makes the service match case-insensitive.
-            if(radio.Service.ToUpper().Contains("USB"))
+            if(radio.Service.ToUpper().Contains(ConfigAdvisorUtil.USB))
             {
                 if(radio.RouteAdded)
                 {
@@ -446,7 +446,7 @@ namespace ConfigAdvisorWinForms.View.Controls
                     }
                 }
             }
-            else if(radio.Service.ToUpper().Contains("BTHPAN"))
+            else if(radio.Service.ToUpper().Contains(ConfigAdvisorUtil.BLUETOOTH))
             {
                 if(radio.RouteAdded)
                 {
@@ -524,7 +524,7 @@ namespace ConfigAdvisorWinForms.View.Controls
         private int GetDefaultImageIndex(RadioInfo radio)
         {
             int index = -1;
-            if(radio.Service.ToUpper().Contains("USB"))
+            if(radio.Service.ToUpper().Contains(ConfigAdvisorUtil.USB))
             {
                 if(radio.RouteAdded)
                 {
@@ -551,7 +551,7 @@ namespace ConfigAdvisorWinForms.View.Controls
                     }
                 }
             }
-            else if(radio.Service.ToUpper().Contains("BTHPAN"))
+            else if(radio.Service.ToUpper().Contains(ConfigAdvisorUtil.BLUETOOTH))
             {
                 if(radio.RouteAdded)
                 {

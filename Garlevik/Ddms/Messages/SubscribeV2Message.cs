@@ -35,13 +35,13 @@ namespace Garlevik.Ddms.Messages
             byte[] deviceID = new byte[3] {
             start, 0x2D, end};
             
-            Tlv expires = new Tlv(0x01, 0x01, 0);
+            Tlv expires = new Tlv((byte)MessageBodyTags.Expires, 0x01, 0);
             //it's a tlv with the tag "deviceID", the tag length 3 and the value is deviceID defined above
             //Range should be sent no matter whether the range is from smaller to bigger or not.
-            Tlv entities = new Tlv(0x0A, 3, deviceID);
+            Tlv entities = new Tlv((byte)MessageBodyTags.DeviceID, 3, deviceID);
             //2dec = 42(0x2A->42->TLV_PRESENCE_PRESENT)
             //This tag defines the state that the device is present on the network.
-            Tlv events = new Tlv(0x02, 0x02, 42);
+            Tlv events = new Tlv((byte)MessageBodyTags.Event, 0x02, 42);
             //add the tlvs already defined
             addTlv(expires);
             addTlv(entities);
@@ -53,11 +53,11 @@ namespace Garlevik.Ddms.Messages
             Random rand = new Random();
             DialogID = (ushort)rand.Next(100);
 
-            Tlv expires = new Tlv(0x01, 0x01, 0);
+            Tlv expires = new Tlv((byte)MessageBodyTags.Expires, 0x01, 0);
 
-            Tlv entities = new Tlv(0x0A, 2, 42);
+            Tlv entities = new Tlv((byte)MessageBodyTags.DeviceID, 2, 42);
 
-            Tlv events = new Tlv(0x02, 0x02, 42);
+            Tlv events = new Tlv((byte)MessageBodyTags.Event, 0x02, 42);
 
             addTlv(expires);
             addTlv(entities);
