@@ -55,8 +55,7 @@ namespace ConfigAdvisorWinForms
         /// </summary>
         public int AddRouteToSystem(Route route, bool persistent)
         {
-            int addRouteResult = -1;
-            addRouteResult = Util.AddRoute(route.destination, route.mask, route.gateway, route.metric, persistent);
+            int addRouteResult = Util.AddRoute(route.destination, route.mask, route.gateway, route.metric, persistent);
             if (addRouteResult != 0)
             {
                 throw new RouteNoAddedException();

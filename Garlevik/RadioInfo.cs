@@ -445,8 +445,7 @@ namespace Garlevik
 
         private byte[] ToByteArray(uint ip)
         {
-            byte[] theIP = new byte[4] { (byte)(ip), (byte)((ip >> 8)), (byte)((ip >> 16)), (byte)((ip >> 24)) };
-            return theIP;
+            return new byte[4] { (byte)(ip), (byte)((ip >> 8)), (byte)((ip >> 16)), (byte)((ip >> 24)) };
         }
         #endregion
     }

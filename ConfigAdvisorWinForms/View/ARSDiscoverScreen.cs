@@ -117,15 +117,13 @@ namespace ConfigAdvisorWinForms.View
             }
 
             var i = 0;
-            string selectedIndex = string.Empty;
             RadioInfo r;
             for (i = 0; i < lbox.SelectedIndices.Count; i++)
             {
-                selectedIndex = lbox.SelectedIndices[i].ToString();
                 // SelectedIndices map straight into _ids. This works only because every list item
                 // and its ID are appended together in the same order, and clearRadioList resets
                 // both at once.
-                var index = int.Parse(selectedIndex);
+                var index = lbox.SelectedIndices[i];
 
                 r = new RadioInfo();
                 // The stored IDs are decimal digit strings from the ARS or DDMS handlers, so
@@ -579,8 +577,7 @@ namespace ConfigAdvisorWinForms.View
             }
             pbWaiting.Visible = false;
             btnSearchDDMS.Enabled = true;
-            var ctrl = cmDdmsServer;
-            errorProvider.SetError(ctrl, Properties.Resources.ERROR_MSG_DDMS_CONNECTION_FAILED);            
+            errorProvider.SetError(cmDdmsServer, Properties.Resources.ERROR_MSG_DDMS_CONNECTION_FAILED);            
         }
 
         /// <summary>

@@ -415,7 +415,7 @@ namespace ConfigAdvisorWinForms.View {
                 }
             } catch (PortOutOfRangeException) {
                 // The message reports the valid port range as 0 to 65535.
-                MessageBox.Show(this, String.Format(Resources.MSG_PORT_NUMBER_RANGE, Convert.ToInt32(0), Convert.ToInt32(65535)), Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(this, String.Format(Resources.MSG_PORT_NUMBER_RANGE, 0, 65535), Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
             } catch (System.Exception) {
                 this.DisconnectTMS();
                 MessageBox.Show(this, Resources.MSG_COULD_NOT_CONNECT_RADIO, Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);

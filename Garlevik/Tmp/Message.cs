@@ -199,12 +199,10 @@ namespace Garlevik.Tmp
 
                 // Payload layout read here: a one-byte count, then that many ASCII digits; it
                 // returns 0 when the count overruns the payload or the digits do not parse.
-                int length = (int)this.Payload[0];
+                int length = this.Payload[0];
                 if (length > this.Payload.Length - 1)
                     return 0;
 
-                byte[] int_bytes = new byte[length];
-                Array.Copy(this.Payload, 1, int_bytes, 0, length);
                 System.Text.ASCIIEncoding ASCII = new System.Text.ASCIIEncoding();
                 int i = 0;
                 int.TryParse(ASCII.GetString(this.Payload, 1, length), out i);
@@ -242,7 +240,7 @@ namespace Garlevik.Tmp
                 // PDU types other than Message and Acknowledgment leave the first header at 0.
                 case PduTypeEnum.Acknowledgment:
                     // 0x1f = 0001 1111 = control flag set, PduType acknowledgment
-                    this.FirstHeader = (byte)0x1f;
+                    this.FirstHeader = 0x1f;
                     break;
             }
 

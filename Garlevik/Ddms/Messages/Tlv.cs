@@ -45,7 +45,6 @@ namespace Garlevik.Ddms.Messages
         {
             Tag = tag;
             Length = length;
-            Value = new byte[length];
             Value = BitConverter.GetBytes(value);
         }
 
@@ -60,7 +59,6 @@ namespace Garlevik.Ddms.Messages
         {
             Tag = tag;
             Length = lenght;
-            Value = new byte[lenght];
             byte[] encodedBytes = new byte[value.Length * 2];
             Buffer.BlockCopy(value.ToCharArray(), 0, encodedBytes, 0, encodedBytes.Length);
             Value = encodedBytes;

@@ -154,7 +154,6 @@ namespace Garlevik.Tmp.Controller
                     {
                         int id;
                         byte win;
-                        string domain = String.Empty;
                         Util.GetNetwordIDAndGarlevikID(message.FromIPAddress, out win, out id);
 
                         object o;
